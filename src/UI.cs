@@ -1,0 +1,106 @@
+using Sce.PlayStation.Core;
+using Sce.PlayStation.Core.Graphics;
+using Sce.PlayStation.Core.Imaging;
+using Sce.PlayStation.HighLevel.GameEngine2D;
+using Sce.PlayStation.HighLevel.GameEngine2D.Base;
+
+namespace IRunner
+{
+	public class UI : Node
+	{
+		public enum MessageType
+		{
+			AddLife,
+			SpeedUp
+		}
+		public int life = 2;
+		public int powerCount= 0;
+        public Life lifeEntity;
+        public Label countLabel;
+		private FontMap _FontMap;
+		public FontMap FontMap
+		{
+			get
+			{
+				return this._FontMap;
+			}
+			set
+			{
+				this._FontMap = value;
+			}
+		}
+		/// <summary>
+		/// Starts with two lives and a zero power count.
+		/// </summary>
+		public UI()
+		{
+			this.gameMode();
+		}
+		public void gameMode()
+		{
+			life = 2;
+			updateLifeDisplay();
+			this.countLabel = new Label();
+			this.countLabel.Color = Colors.Yellow;
+			this.countLabel.FontMap = Game.Instance.FontMap;
+			this.countLabel.Text = this.powerCount.ToString();
+			this.countLabel.Position = new Vector2(80.0f, 460.0f);
+			this.AddChild(this.countLabel);
+			this.energyTable = new EnergyTable();
+			
+		}
+		/// <summary>
+		/// Rebuilds the life display from scratch so it always matches the current count.
+		/// </summary>
+		public void updateLifeDisplay()
+		{
+			if(null != lifeEntity)
+			  this.RemoveChild(lifeEntity,true);
+			lifeEntity = new Life(life);
+			this.AddChild(lifeEntity);
+		}
+		private EnergyTable energyTable { get; set; }
+
+		public void clearEnergy()
+		{
+			this.energyTable.clearEnergy();
+		}
+
+		public void addPowerCount()
+		{
+			this.powerCount++;
+			// Every ADD_SPEED_COUNT pickups, for example the 50th and 100th, speed rises by 5
+			// percent; the increase compounds, so 8 becomes 8.4 and then 8.82.
+			if (this.powerCount % GameConfig.ADD_SPEED_COUNT == 0)
+			{
+				Game.Instance.World.AddChild(new MessageDisplay(MessageType.SpeedUp));
+				Game.MOVE_SPEED *= 1.05f;
+			}
+			this.countLabel.Text = this.powerCount.ToString();
+			this.energyTable.addEnergy();
+		}
+
+		public void addLife()
+		{
+          Game.Instance.World.AddChild(new MessageDisplay(MessageType.AddLife));
+		  this.life++;
+		  // Lives are capped at two, yet the message shows even when already at the cap.
+		  if(this.life > 2)
+			this.life = 2;
+		  updateLifeDisplay();
+		}
+
+		public int minusLife()
+		{
+            Support.SoundSystem.Instance.Play("die.wav");
+			this.life--;
+			// Game over fires only below zero, so with two lives the third loss ends the game.
+			if (this.life < 0)
+			{
+				Game.Instance.gameOver(this.powerCount);
+			}
+			updateLifeDisplay();
+			return this.life;
+		}
+	}
+}
