@@ -13,7 +13,7 @@ using Matrix4 = Sce.PlayStation.Core.Matrix4;
 using Sce.PlayStation.HighLevel.UI;
 using UI2D = Sce.PlayStation.HighLevel.UI;
 
-using Support;
+using static IRunner.Support;
 
 namespace IRunner
 {

@@ -15,6 +15,29 @@ namespace IRunner
 		private static Action continueRising;
 		private static Action restart;
 		
+		/// <summary>
+		/// Shows the run's pickup count over a continue and a restart button.
+		/// </summary>
+		public GameOverScene(int count)
+		{
+			continueRising = showContinueRisingAndPlusBank;
+			restart = showRestart;
+			
+			Label countLabel = new Label();
+			countLabel.FontMap = Game.Instance.FontMap;
+			countLabel.Text = count.ToString();
+			countLabel.Position = new Vector2(440, 380);
+			AddChild(countLabel);
+			
+			TextureButton continueButton = new TextureButton("/Application/assets/UI/continue.png", "/Application/assets/UI/continue_press.png", continueRising, null, null);
+			continueButton.setPosition(new Vector2(250, 150));
+			AddChild(continueButton);
+			
+			TextureButton restartButton = new TextureButton("/Application/assets/UI/restart.png", "/Application/assets/UI/restart_press.png", restart, null, null);
+			restartButton.setPosition(new Vector2(530, 150));
+			AddChild(restartButton);
+		}
+		
 		private static void showContinueRisingAndPlusBank()
 		{
 			Game.Instance.startGame(-1);

@@ -244,7 +244,7 @@ namespace IRunner
 			
 			Type ownerType = owner.GetType ();
 			if (ownerType == typeof(Power))  {
-				((owner as Power).Die());				
+				(owner as Power).Die();				
 				Game.Instance.ui.addPowerCount();	
 			} 
 						
