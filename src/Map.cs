@@ -15,6 +15,25 @@ namespace IRunner
         private int enemyStartRate;
         private int currentEnemyStartRate;
 
+        /// <summary>
+        /// Ten road tiles side by side from x 0, with no gap at the start.
+        /// </summary>
+        public Map()
+        {
+            roadList = new List<SpriteTile>();
+            for(int i=0;i<10;i++)
+            {
+                SpriteTile road = Support.SpriteFromFile("/Application/assets/map/road.png");
+                roadWidth = road.TextureInfo.TextureSizef.X;
+                roadHeitht = road.TextureInfo.TextureSizef.Y;
+                road.Position = new Vector2(roadWidth*i, 0);
+                roadList.Add(road);
+                AddChild(road);
+            }
+            cliffNumber = -1;
+            Scheduler.Instance.Schedule(this, Tick, 0, false);
+        }
+
         public void setEnemyStartRate(int enemyStartRate)
         {
             this.enemyStartRate = enemyStartRate;

@@ -47,6 +47,7 @@ namespace IRunner
 			this.countLabel.Position = new Vector2(80.0f, 460.0f);
 			this.AddChild(this.countLabel);
 			this.energyTable = new EnergyTable();
+			this.AddChild(this.energyTable);
 			
 		}
 		/// <summary>
