@@ -16,6 +16,25 @@ namespace IRunner
 		private static Action hard;
 		private static Action crazy;
 		
+		/// <summary>
+		/// One button for each level, stacked down the middle of the screen.
+		/// </summary>
+		public DifficultyScene()
+		{
+			easy = showEasy;
+			hard = showNormal;
+			crazy = showHard;
+			
+			string[] names = { "easy", "normal", "hard" };
+			Action[] actions = { easy, hard, crazy };
+			for (int i = 0; i < actions.Length; i++)
+			{
+				TextureButton button = new TextureButton("/Application/assets/UI/" + names[i] + ".png", "/Application/assets/UI/" + names[i] + "_press.png", actions[i], null, null);
+				button.setPosition(new Vector2(380, 330 - i * 120));
+				AddChild(button);
+			}
+		}
+		
 		private static void showEasy()
 		{
 			Game.Instance.startGame(0);
