@@ -284,11 +284,18 @@ namespace IRunner
                 Player.RemoveAllChildren(true);
                 map.RemoveAllChildren(true);
                 ui.RemoveAllChildren(true);
+                // Pickups still out go back to Power's pool before the old world is emptied.
+                foreach (Node node in World.Children.ToArray())
+                {
+                    if (node is Power) ((Power)node).Die();
+                }
                 World.RemoveAllChildren(true);
                 Scene.RemoveAllChildren(true);
             }
             // Restores the floor in case the previous run ended over a gap.
             FloorHeight = OriFloorHeight;
+            // A knock or fall that ended the last run left movement stopped.
+            startMove();
             MusicSystem.Instance.Play("title_bg.mp3");
             gameState = GameState.Gaming;
             
