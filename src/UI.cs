@@ -49,6 +49,15 @@ namespace IRunner
 			this.energyTable = new EnergyTable();
 			this.AddChild(this.energyTable);
 			
+			TextureButton jumpButton = new TextureButton("/Application/assets/UI/jump.png", "/Application/assets/UI/jump_press.png", () => PlayerInput.TouchJumpButton = true, null, null);
+			jumpButton.setPosition(new Vector2(820, 20));
+			this.AddChild(jumpButton);
+			TextureButton slideButton = new TextureButton("/Application/assets/UI/slide.png", "/Application/assets/UI/slide_press.png", null, () => PlayerInput.DownSlideButton = true, () => PlayerInput.DownSlideButton = false);
+			slideButton.setPosition(new Vector2(20, 20));
+			this.AddChild(slideButton);
+			TextureButton pauseButton = new TextureButton("/Application/assets/UI/pause.png", "/Application/assets/UI/pause_press.png", () => Game.Instance.pauseOrResume(), null, null);
+			pauseButton.setPosition(new Vector2(10, 484));
+			this.AddChild(pauseButton);
 		}
 		/// <summary>
 		/// Rebuilds the life display from scratch so it always matches the current count.
