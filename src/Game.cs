@@ -304,7 +304,7 @@ namespace IRunner
             {
                 Game.difficulty = difficulty;    
             }
-            switch(difficulty)
+            switch(Game.difficulty)
             {
                 case 2:
                     MOVE_SPEED *= (float)1.2;
