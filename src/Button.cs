@@ -30,7 +30,7 @@ namespace IRunner
 		public Bounds2 GetlContentLocalBounds ()
 		{	
 			//边界盒
-			Bounds2 bound = new Bounds2(new Vector2 (Position .X , Position .Y + height ), new Vector2 ( Position.X + width ,Position.Y));
+			Bounds2 bound = new Bounds2(new Vector2 (Position .X , Position .Y ), new Vector2 ( Position.X + width ,Position.Y + height));
 			return bound;
 		}
 		
