@@ -10,7 +10,6 @@ namespace Sce.PlayStation.Core
 
 		public static readonly Vector2 Zero = new Vector2(0, 0);
 		public static readonly Vector2 One = new Vector2(1, 1);
-		public static readonly Vector2 UnitX = new Vector2(1, 0);
 		public static readonly Vector2 UnitY = new Vector2(0, 1);
 
 		public Vector2(float x, float y)
@@ -32,11 +31,6 @@ namespace Sce.PlayStation.Core
 		public static Vector2 operator *(float s, Vector2 a) { return new Vector2(a.X * s, a.Y * s); }
 		public static Vector2 operator /(Vector2 a, Vector2 b) { return new Vector2(a.X / b.X, a.Y / b.Y); }
 		public static Vector2 operator /(Vector2 a, float s) { return new Vector2(a.X / s, a.Y / s); }
-
-		public override string ToString()
-		{
-			return X + "," + Y;
-		}
 	}
 
 	public struct Vector3
@@ -69,8 +63,6 @@ namespace Sce.PlayStation.Core
 	{
 		public Vector2 Scale;
 		public Vector2 Translation;
-
-		public static readonly Matrix3 Identity = new Matrix3 { Scale = Vector2.One };
 
 		public Vector2 TransformPoint(Vector2 point)
 		{

@@ -1,5 +1,5 @@
 // Stand-in for the SDK's Sce.PlayStation.HighLevel.UI: one scene of widgets in the toolkit's own
-// top-left pixel coordinates. Render records one line for each visible button and image box, and
+// top-left pixel coordinates. Render records one line for each button and image box, and
 // a button fires when a touch is lifted inside it.
 using System;
 using System.Collections.Generic;
@@ -56,7 +56,6 @@ namespace Sce.PlayStation.HighLevel.UI
 		public Scene()
 		{
 			RootWidget = new Panel();
-			RootWidget.SetSize(Device.ScreenWidth, Device.ScreenHeight);
 		}
 	}
 
@@ -66,7 +65,6 @@ namespace Sce.PlayStation.HighLevel.UI
 		public float Y { get; private set; }
 		public float Width { get; private set; }
 		public float Height { get; private set; }
-		public bool Visible = true;
 		public List<Widget> Children = new List<Widget>();
 
 		public void SetSize(float width, float height)
@@ -92,11 +90,11 @@ namespace Sce.PlayStation.HighLevel.UI
 		}
 
 		/// <summary>
-		/// The topmost visible button under a point given in the parent's coordinates.
+		/// The topmost button under a point given in the parent's coordinates.
 		/// </summary>
 		internal virtual Button Hit(float x, float y)
 		{
-			for (int i = Children.Count - 1; Visible && i >= 0; i--)
+			for (int i = Children.Count - 1; i >= 0; i--)
 			{
 				Button button = Children[i].Hit(x - X, y - Y);
 				if (button != null)
@@ -109,10 +107,6 @@ namespace Sce.PlayStation.HighLevel.UI
 
 		internal void Render(float x, float y)
 		{
-			if (!Visible)
-			{
-				return;
-			}
 			string line = Describe();
 			if (line != null)
 			{
@@ -163,7 +157,7 @@ namespace Sce.PlayStation.HighLevel.UI
 
 		internal override Button Hit(float x, float y)
 		{
-			return Visible && x >= X && x <= X + Width && y >= Y && y <= Y + Height ? this : null;
+			return x >= X && x <= X + Width && y >= Y && y <= Y + Height ? this : null;
 		}
 
 		internal void Fire()
