@@ -405,7 +405,8 @@ namespace IRunner
             camera2d.SetViewFromHeightAndCenter( ideal_screen_size.Y, ideal_screen_size/2);
             
             // The title is the first scene run, so it starts the director instead of replacing a
-            // scene.
+            // scene; its nodes are disposed when it exits, as ReplaceScene does for the others.
+            titleScene.RegisterDisposeOnExitRecursive();
             Director.Instance.RunWithScene( titleScene, true );
         }
 

@@ -41,14 +41,15 @@ namespace IRunner
             spriteTile2.Scale = new Vector2(0.5f,0.5f);
             this.AddChild(spriteTile2);
 
-            // The start action is passed as downAction, so selectDifficulty runs on every frame
-            // the button is held, not once per tap.
-            TextureButton startGameButton = new TextureButton("/Application/data/play_normal.png","/Application/data/title8.png",null,new Action(delegate() {
+            // The start action is passed as pressAction, so selectDifficulty runs once per tap,
+            // when the finger is lifted on the button.
+            TextureButton startGameButton = new TextureButton("/Application/data/play_normal.png","/Application/data/title8.png",new Action(delegate() {
 			    Game.Instance.selectDifficulty();
-			 }),null);
+			 }),null,null);
       // The button is placed on the same spot as the first artwork.
       startGameButton.setScale(new Vector2(0.5f,0.5f));
       startGameButton.setPosition(new Vector2(200,470));
+      this.AddChild(startGameButton);
         }
 	}
 }
