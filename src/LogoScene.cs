@@ -60,8 +60,8 @@ namespace IRunner
 		public void Tick(float dt)
 		{
 			time = time + dt;
-			// The scene switches after just over 1 s, cutting the longer action sequence short.
-			if(time > 1){
+			// The scene switches once the 26 s action sequence has run its course.
+			if(time > 26){
 				time = 0;
 				logoSprite.StopAllActions();
 				Game.Instance .jumeTitleScene();

@@ -29,7 +29,10 @@ namespace IRunner.Tests
 			Play.Frames(30);
 			Assert.Contains(Play.Dump(), line => line.StartsWith("sprite /Application/assets/UI/logo.png"));
 			Assert.IsType<LogoScene>(Director.Instance.CurrentScene);
-			Play.Frames(40);
+			Play.Frames(1300);
+			Assert.Contains(Play.Dump(), line => line.StartsWith("sprite /Application/assets/UI/declar.png"));
+			Assert.IsType<LogoScene>(Director.Instance.CurrentScene);
+			Play.Frames(250);
 			Assert.IsType<TitleScene>(Director.Instance.CurrentScene);
 		}
 
