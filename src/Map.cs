@@ -64,11 +64,11 @@ namespace IRunner
             {
                 SpriteTile road = roadList[i];
                 road.Position -= new Vector2(Game.MOVE_SPEED, 0);
-                // Tiles leaving the left edge wrap to roadWidth×9, so the list is expected to hold
-                // ten tiles in a loop.
+                // Tiles leaving the left edge move ten tile widths right, keeping any overshoot, so
+                // the list is expected to hold ten tiles in a loop.
                 if (road.Position.X <= -roadWidth)
                 {
-                    road.Position = new Vector2(roadWidth*9, 0);
+                    road.Position += new Vector2(roadWidth*10, 0);
                     
                     if(i==0)
                     {

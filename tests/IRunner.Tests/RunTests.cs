@@ -14,6 +14,10 @@ namespace IRunner.Tests
 			Assert.Equal(10, before.Length);
 			Assert.Equal(before.Select(x => x - 32), Play.X(dumps[1], "road.png"));
 			Assert.Contains(Play.X(dumps[2], "road.png"), x => x > 960);
+			Play.StartRun(1);
+			Play.Frames(300);
+			float[] faster = Play.X(Play.Dump(), "road.png");
+			Assert.All(faster, x => Assert.InRange(System.Math.IEEERemainder(x - faster[0], 120), -0.1, 0.1));
 		}
 
 		[Fact]
