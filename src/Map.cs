@@ -82,11 +82,12 @@ namespace IRunner
                 if(cliffNumber!= -1 && i==cliffNumber)
                 {
                     // While the gap spans x 80–215 around the player, the floor is removed so the
-                    // player falls.
+                    // player falls. Elsewhere only the floor it removed is put back, so a sky road's
+                    // raised floor stays.
                     if((road.Position.X >= 80) && (road.Position.X <= 215))
                     {
                         Game.FloorHeight = 0;//设置地面高度
-                    }else
+                    }else if(Game.FloorHeight == 0)
                     {
                         Game.FloorHeight = Game.OriFloorHeight;
                     }

@@ -67,14 +67,14 @@ namespace IRunner
             base.Tick(dt);
 
             this.Position += Velocity;
-            // While X is between 80 and 200, Game.FloorHeight is set to Y + 18. On any other tick
-            // it is reset to OriFloorHeight, so every live SkyRoad writes this shared value every
-            // tick.
+            // While X is between 80 and 200, Game.FloorHeight is set to Y + 18. It is reset to
+            // OriFloorHeight only on the tick the sky road moves out past 80, so a sky road outside
+            // the range leaves another one's platform alone.
             if(Position.X >= 80 && Position.X <= 200 )
             {                
                 Game.FloorHeight = Position.Y + 18;
             }
-            else
+            else if(Position.X < 80 && Position.X - Velocity.X >= 80)
             {                
                 Game.FloorHeight = Game.OriFloorHeight;
             }

@@ -118,13 +118,18 @@ namespace IRunner.Tests
 		}
 
 		[Fact]
-		public void SkyRoadRaisesTheFloorWhileUnderTheRunner()
+		public void SkyRoadHoldsTheRunnerWhileUnderItThoughAnotherSkyRoadAndAGapAreOut()
 		{
 			Game game = Play.StartRun(0);
-			game.World.AddChild(new SkyRoad { Position = new Vector2(89, 300) });
-			Play.Frames(1);
-			Assert.Equal(318, Game.FloorHeight);
-			Play.Frames(1);
+			game.map.setCliffNumber(6);
+			game.Player.Position = new Vector2(200, 240);
+			game.Player.AirborneTime = 0.1f;
+			game.World.AddChild(new SkyRoad { Position = new Vector2(192, 202) });
+			game.World.AddChild(new SkyRoad { Position = new Vector2(1000, 202) });
+			Play.Frames(12);
+			Assert.Equal(220, Game.FloorHeight);
+			Assert.Equal(220, game.Player.Position.Y);
+			Play.Frames(3);
 			Assert.Equal(Game.OriFloorHeight, Game.FloorHeight);
 		}
 
