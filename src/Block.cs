@@ -25,7 +25,7 @@ namespace IRunner
         public Block()
         {
 			// 用case给障碍块随机赋上不同的样式
-            switch ((int)(Game.Instance.Random.NextFloat() * 4))
+            switch ((int)(Game.Instance.Random.NextFloat() * 5))
             {
                 case 0:                    
                     Sprite = Support.SpriteFromFile("/Application/assets/enemy/block1.png");

@@ -82,7 +82,7 @@ namespace IRunner
 
             DSchedulerFunc func = (dt) =>
 			{
-				// The pressed texture is never switched back to normal once set.
+				// The pressed texture shows while touched inside and goes back to normal on any release.
 				if (Input2.Touch00.Down && IsWorldPointInsideContentLocalBounds(GetTouchPos(0))) {		
 					Background.TextureInfo = press;
 				}
@@ -90,6 +90,10 @@ namespace IRunner
 				if (Input2.Touch00.Release && IsWorldPointInsideContentLocalBounds(GetTouchPos(0))) {
 					if (Action != null)
 						Action();
+				}
+				
+				if (Input2.Touch00.Release) {
+					Background.TextureInfo = normal;
 				}
 				
 				Background.Position = Position;
