@@ -31,7 +31,7 @@ namespace IRunner
 			Power.InitializeCache();
 			
 			// Game.Instance must be set before this, since scenes may reach the game through it.
-			game.jumeTitleScene();
+			game.jumpTitleScene();
 			
 			while(true) {
 				SystemEvents.CheckEvents();

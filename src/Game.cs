@@ -394,7 +394,7 @@ namespace IRunner
             ReplaceScene( difficultyScene );
         }
 
-        public void jumeTitleScene()
+        public void jumpTitleScene()
         {
             MusicSystem.Instance.Play("title_bg.mp3");
             gameState = GameState.Title;

@@ -64,7 +64,7 @@ namespace IRunner
 			if(time > 26){
 				time = 0;
 				logoSprite.StopAllActions();
-				Game.Instance .jumeTitleScene();
+				Game.Instance .jumpTitleScene();
 			}
 		}
 	}

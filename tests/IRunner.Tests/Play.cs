@@ -83,7 +83,7 @@ namespace IRunner.Tests
 			UISystem.Initialize(AppMain.context);
 			Game.Instance = new Game();
 			Power.InitializeCache();
-			Game.Instance.jumeTitleScene();
+			Game.Instance.jumpTitleScene();
 			return Game.Instance;
 		}
 
