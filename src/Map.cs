@@ -10,7 +10,7 @@ namespace IRunner
     {
         private List<SpriteTile> roadList;
         public float roadWidth;
-        public float roadHeitht;
+        public float roadHeight;
         private int cliffNumber;
         private int enemyStartRate;
         private int currentEnemyStartRate;
@@ -25,7 +25,7 @@ namespace IRunner
             {
                 SpriteTile road = Support.SpriteFromFile("/Application/assets/map/road.png");
                 roadWidth = road.TextureInfo.TextureSizef.X;
-                roadHeitht = road.TextureInfo.TextureSizef.Y;
+                roadHeight = road.TextureInfo.TextureSizef.Y;
                 road.Position = new Vector2(roadWidth*i, 0);
                 roadList.Add(road);
                 AddChild(road);

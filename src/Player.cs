@@ -14,13 +14,13 @@ namespace IRunner
 	/// </summary>
 	public class Player : GameEntity
 	{
-        //Conllider
-        EntityCollider.CollisionEntry bodyConllider;
+        //Collider
+        EntityCollider.CollisionEntry bodyCollider;
         /// <summary>
         /// Only the collider whose sprite is currently a child is meant to be in play; sliding
         /// swaps the body sprite out for this one.
         /// </summary>
-        EntityCollider.CollisionEntry slideConllider;
+        EntityCollider.CollisionEntry slideCollider;
 
         // Sprite
 		public SpriteTile BodySprite { get; set; }
@@ -66,7 +66,7 @@ namespace IRunner
 			AddChild(BodySprite);
 			
 			// Collision
-			bodyConllider = new EntityCollider.CollisionEntry {
+			bodyCollider = new EntityCollider.CollisionEntry {
                 type = EntityCollider.CollisionEntityType.Player, 
                 owner = this, 
                 collider = BodySprite, 
@@ -74,7 +74,7 @@ namespace IRunner
                 radius = () => 40
             };
 			
-			slideConllider = new EntityCollider.CollisionEntry {
+			slideCollider = new EntityCollider.CollisionEntry {
                 type = EntityCollider.CollisionEntityType.Player, 
                 owner = this, 
                 collider = SlideSprite, 
@@ -84,8 +84,8 @@ namespace IRunner
 			
 			// Both entries are registered up front; which sprite is attached decides which shape
 			// is on screen.
-			CollisionDatas.Add(bodyConllider);
-			CollisionDatas.Add(slideConllider);
+			CollisionDatas.Add(bodyCollider);
+			CollisionDatas.Add(slideCollider);
 
 
             // Set Initial Position
