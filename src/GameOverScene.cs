@@ -12,7 +12,7 @@ namespace IRunner
 	/// </summary>
 	public class GameOverScene : Scene
 	{
-		private static Action continueRising;
+		private static Action continueGame;
 		private static Action restart;
 		
 		/// <summary>
@@ -20,7 +20,7 @@ namespace IRunner
 		/// </summary>
 		public GameOverScene(int count)
 		{
-			continueRising = showContinueRisingAndPlusBank;
+			continueGame = showContinue;
 			restart = showRestart;
 			
 			Label countLabel = new Label();
@@ -29,7 +29,7 @@ namespace IRunner
 			countLabel.Position = new Vector2(440, 380);
 			AddChild(countLabel);
 			
-			TextureButton continueButton = new TextureButton("/Application/assets/UI/continue.png", "/Application/assets/UI/continue_press.png", continueRising, null, null);
+			TextureButton continueButton = new TextureButton("/Application/assets/UI/continue.png", "/Application/assets/UI/continue_press.png", continueGame, null, null);
 			continueButton.setPosition(new Vector2(250, 150));
 			AddChild(continueButton);
 			
@@ -38,7 +38,7 @@ namespace IRunner
 			AddChild(restartButton);
 		}
 		
-		private static void showContinueRisingAndPlusBank()
+		private static void showContinue()
 		{
 			Game.Instance.startGame(-1);
 		}
