@@ -30,8 +30,7 @@ namespace IRunner
 		public Bounds2 GetlContentLocalBounds ()
 		{	
 			//边界盒
-			Bounds2 bound = new Bounds2(new Vector2 (Position .X , Position .Y ), new Vector2 ( Position.X + width ,Position.Y + height));
-			return bound;
+			return new Bounds2(Position, new Vector2 ( Position.X + width ,Position.Y + height));
 		}
 		
 		public Button (FontMap fontmap)

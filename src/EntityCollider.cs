@@ -55,14 +55,12 @@ namespace IRunner
                 center = center,
                 radius = radius
             };
-            var entries = typed_entries[(int)type];
-            entries.Add(entry);
+            typed_entries[(int)type].Add(entry);
         }
 
         public void Add(CollisionEntry entry)
         {
-            var entries = typed_entries[(int)entry.type];
-            entries.Add(entry);
+            typed_entries[(int)entry.type].Add(entry);
         }
 
     	public void Collide()
@@ -96,8 +94,7 @@ namespace IRunner
 
                             var maxdist = radius0 + radius1;
 
-                            var temp = center1 - center0;
-                            var dist = temp.LengthSquared();
+                            var dist = (center1 - center0).LengthSquared();
 
                             // Squared distances avoid a square root; e.g. radii 10 and 20 collide
                             // when centres are closer than 30, i.e. squared distance under 900.

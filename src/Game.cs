@@ -24,7 +24,7 @@ namespace IRunner
         /// the player.
         /// </summary>
         static public float OriFloorHeight = 132.0f;
-        static public float FloorHeight = 132.0f;
+        static public float FloorHeight = OriFloorHeight;
         
         /// <summary>
         /// Reset at each startGame before the difficulty multiplier is applied, so speed never
@@ -306,13 +306,13 @@ namespace IRunner
             }
             switch(Game.difficulty)
             {
-                case 2:
-                    MOVE_SPEED *= (float)1.2;
+                case (int)HardMode.Hell:
+                    MOVE_SPEED *= 1.2f;
                 break;
-                case 1:
-                    MOVE_SPEED *= (float)1.1;
+                case (int)HardMode.Hard:
+                    MOVE_SPEED *= 1.1f;
                 break;
-                case 0:
+                case (int)HardMode.Easy:
                 break;
             }
             
@@ -425,14 +425,12 @@ namespace IRunner
             // rather than reused.
             next_scene.RegisterDisposeOnExitRecursive();
             
-            Sce.PlayStation.HighLevel.GameEngine2D.Director director = Sce.PlayStation.HighLevel.GameEngine2D.Director.Instance;
-            
             var transition = new TransitionCrossFade( next_scene );
             transition.Duration = 1.0f;
             // Cubic ease-out makes the one-second fade fast at first and slow at the end.
             transition.Tween = new DTween( (x) => Sce.PlayStation.HighLevel.GameEngine2D.Base.Math.PowEaseOut(x, 3) ); 
             
-            director.ReplaceScene( transition );
+            Director.Instance.ReplaceScene( transition );
         }
 
         public void stopMove()

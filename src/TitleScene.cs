@@ -18,10 +18,9 @@ namespace IRunner
         public override void OnEnter()
         {
             base.OnEnter();
-            FontMap highMap = Game.Instance.FontMap;
 			Label labelTap = new Label();
 			labelTap.Color = new Vector4(1.0f,1.0f,1.0f,1);
-			labelTap.FontMap = highMap;
+			labelTap.FontMap = Game.Instance.FontMap;
 			labelTap.Text = "Tap here";
             labelTap.AnchorPoint = new Vector2(0.5f,0.5f);
 			labelTap.Position = new Vector2(240f, 40f);
